@@ -1,5 +1,5 @@
-using LaerdalUtil;
-using LaerdalUtil.BeSimLauncher;
+using ZalrevelUtil;
+using ZalrevelUtil.BeSimLauncher;
 using SapsCommonResources;
 using System;
 using System.Configuration;
@@ -9,10 +9,10 @@ using System.Reflection;
 using System.Resources;
 using System.Windows;
 using System.Windows.Forms;
-using LaerdalUserControlsWPF.AED;
-using LaerdalUserControlsWPF.InputDialog;
-using Laerdal.Startup;
-using LaerdalUserControlsPublic.Startup;
+using ZalrevelUserControlsWPF.AED;
+using ZalrevelUserControlsWPF.InputDialog;
+using Zalrevel.Startup;
+using ZalrevelUserControlsPublic.Startup;
 using Lleap.EventHub.Handler.Services.LleapEventHubHandler;
 using Lleap.Common.Abstractions;
 using Lleap.Ui.Base.Bases.Forms;
@@ -48,12 +48,12 @@ namespace PatientMonitorApplication
 
         public PatientMonitorApplicationForm(LleapEventHubHandlerService lleapEventHubHandlerService) : base(lleapEventHubHandlerService)
         {
-            _ = LaerdalUtil.FolderManager.Init("Client_PM");
+            _ = ZalrevelUtil.FolderManager.Init("Client_PM");
             Translator.QueryAboutChangingSystemLocale(Translator.SpecificLocale, this);
             SplashScreen splashForm = new SplashScreen("Resources/splash_pm.png");
             splashForm.Show(true);
 
-            LaerdalTranslator translator = new LaerdalTranslator();
+            ZalrevelTranslator translator = new ZalrevelTranslator();
             translator.addResourceManager(new ResourceManager("PatientMonitorApplication.Properties.Resources", Assembly.GetExecutingAssembly()));
             NetParamLibCS.CultureConverter.ActiveTranslator = translator;
             Util.MainForm = this;
@@ -87,9 +87,9 @@ namespace PatientMonitorApplication
 
             // These callbacks are invoked from AfterStartup, connection first and then parameters,
             // so the form's SetupParameters runs before the input dialog's.
-            Laerdal.Startup.StartupLib.AddConnectionEstablished(ConnectionObtained);
-            Laerdal.Startup.StartupLib.AddParameterInitialiser(SetupParameters);
-            Laerdal.Startup.StartupLib.AddParameterInitialiser(inputDialog.SetupParameters);
+            Zalrevel.Startup.StartupLib.AddConnectionEstablished(ConnectionObtained);
+            Zalrevel.Startup.StartupLib.AddParameterInitialiser(SetupParameters);
+            Zalrevel.Startup.StartupLib.AddParameterInitialiser(inputDialog.SetupParameters);
 
             // The input dialog view model gets this window's position and size on every move; the
             // size is only updated when the location changes.
@@ -154,7 +154,7 @@ namespace PatientMonitorApplication
             var branch = Lleap.Common.Abstractions.RegistryAccessor.GetValue(
                 "HKEY_LOCAL_MACHINE\\Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Laerdal Patient Monitor Application",
                 "Branch", "") as string;
-            AboutView.ShowWindow(LaerdalUserControlsPublic.Tools.Tools.ProgramName, file, "", branch);
+            AboutView.ShowWindow(ZalrevelUserControlsPublic.Tools.Tools.ProgramName, file, "", branch);
         }
         #endregion
 
@@ -227,12 +227,12 @@ namespace PatientMonitorApplication
 
         private bool ConnectionLost()
         {
-            LaerdalUserControlsPublic.Tools.Log.Info("Connection lost (PM)");
+            ZalrevelUserControlsPublic.Tools.Log.Info("Connection lost (PM)");
             // The session ID is recorded here so ConnectionRestored can tell whether the server
             // came back with the same simulation.
             lastSessionID = SessionManager.get().getLastStartedSimulationID();
             NetClientLib.NetClientManager.sGet().stopClient();
-            LaerdalUserControlsWPF.Manikin_PC_Status.Manikin_PC_StatusManager.Instance.SimEngineLostConnection();
+            ZalrevelUserControlsWPF.Manikin_PC_Status.Manikin_PC_StatusManager.Instance.SimEngineLostConnection();
 
             // Returning true keeps the reconnect loop running for as long as the connection stays
             // down.
@@ -241,7 +241,7 @@ namespace PatientMonitorApplication
 
         private ConnectionRestoredResult ConnectionRestored()
         {
-            LaerdalUserControlsPublic.Tools.Log.Info("Connection restored (PM)");
+            ZalrevelUserControlsPublic.Tools.Log.Info("Connection restored (PM)");
 
             int sessionID = SessionManager.get().getCurrentSimulationID();
             // A reconnect is accepted only if the server still runs the session this client saw
@@ -261,7 +261,7 @@ namespace PatientMonitorApplication
                 // Exit touches the form and closes the application, so it is marshalled to the UI
                 // thread; this callback is not assumed to run there.
                 this.Invoke(new Action<bool>(Exit), true);
-                LaerdalUserControlsPublic.Tools.Log.Info("Failed to reconnect (wrong session)");
+                ZalrevelUserControlsPublic.Tools.Log.Info("Failed to reconnect (wrong session)");
 
                 return ConnectionRestoredResult.FAILED;
             }
@@ -586,7 +586,7 @@ namespace PatientMonitorApplication
                 menuStrip1.Visible = false;
             }
 
-            pmControl.ConnectionString = Laerdal.Startup.StartupLib.GetConnectionHostName();
+            pmControl.ConnectionString = Zalrevel.Startup.StartupLib.GetConnectionHostName();
             // The stored host name and the actual server address are both shown, separated by a
             // comma, unless they are the same.
             if (pmControl.ConnectionString != newConnection.getServerAddress())
@@ -605,7 +605,7 @@ namespace PatientMonitorApplication
         {
             if (!NetDataLib.ParameterLogger.Get().LoggingEnabled)
             {
-                var loggerGUI = new LaerdalUserControls.ParameterLoggerGUI(_lleapEventHubHandlerService);
+                var loggerGUI = new ZalrevelUserControls.ParameterLoggerGUI(_lleapEventHubHandlerService);
                 loggerGUI.Show();
             }
         }
