@@ -1,0 +1,10 @@
+namespace PatientMonitorApplication
+{
+    enum PatientMonitorMode
+    {
+        Normal,
+        EFM,
+        AED,
+        ManualDefib
+    }
+}
