@@ -191,7 +191,7 @@ namespace PatientMonitorApplication
 			if (aedWindow != null)
 			{
 				var relative = PointToScreen(Location);
-				aedWindow.Top = relative.Y + AEDTopMargin;
+				aedWindow.Top = relative.Y + AEDTopMargin + defibHeaderWindow.Height;
 				aedWindow.Left = relative.X;
 			}
 		}
@@ -590,8 +590,9 @@ namespace PatientMonitorApplication
 					feedbackWindow?.Hide();
 				}
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				ClientWarningManager.get().reportException(e, "PMControl.ShowDefibWindow: " + e.Message);
 			}
 		}
 
@@ -619,8 +620,9 @@ namespace PatientMonitorApplication
 					aedWindow = new AEDView(AEDDefibManager, _lleapEventHubHandlerService);
 					aedWindow.ShowInTaskbar = false;
 					var defibWindowHelper = new WindowInteropHelper(aedWindow) { Owner = pmWindow };
-					// This replaces any header made for the manual defib, so one header window is
-					// used by whichever view was shown last.
+					// This replaces any header made for the manual defib, which is closed first, so
+					// one header window is used by whichever view was shown last.
+					defibHeaderWindow?.Close();
 					defibHeaderWindow = new ManualDefibHeaderWindow(AEDDefibManager, manualDefibManager, _lleapEventHubHandlerService);
 					defibHeaderWindow.ShowInTaskbar = false;
 					var defibHeaderWindowHelper = new WindowInteropHelper(defibHeaderWindow) { Owner = pmWindow };
@@ -631,6 +633,8 @@ namespace PatientMonitorApplication
 				defibHeaderWindow.Left = screenLocation.X;
 				defibHeaderWindow.Width = Width;
 				defibHeaderWindow.Height = ecgTopMargin - defibHeaderWindow.Top;
+				previousRelativeDefibHeaderLocation.X = screenLocation.X - parent.Left;
+				previousRelativeDefibHeaderLocation.Y = screenLocation.Y - parent.Top;
 				var wasVisible = aedWindow.IsVisible;
 				aedWindow.Show();
 				aedWindow.Top = parentRelative.Y + AEDTopMargin + defibHeaderWindow.Height;
