@@ -414,8 +414,9 @@ namespace PatientMonitorApplication
             {
                 Properties.Settings.Default.MyStateEFM = WindowState;
                 // In full screen or normal state the current bounds are the ones to keep; when
-                // minimised or maximised, RestoreBounds holds the size the window returns to.
-                if (WindowState == FormWindowState.Normal || FormBorderStyle == FormBorderStyle.None)
+                // minimised (full screen too) or maximised, RestoreBounds holds the size the
+                // window returns to.
+                if (WindowState == FormWindowState.Normal || (FormBorderStyle == FormBorderStyle.None && WindowState != FormWindowState.Minimized))
                 {
                     Properties.Settings.Default.MySizeEFM = Size;
                     Properties.Settings.Default.MyLocEFM = Location;
@@ -432,7 +433,7 @@ namespace PatientMonitorApplication
             else
             {
                 Properties.Settings.Default.MyState = WindowState;
-                if (WindowState == FormWindowState.Normal || FormBorderStyle == FormBorderStyle.None)
+                if (WindowState == FormWindowState.Normal || (FormBorderStyle == FormBorderStyle.None && WindowState != FormWindowState.Minimized))
                 {
                     Properties.Settings.Default.MySize = Size;
                     Properties.Settings.Default.MyLoc = Location;
@@ -518,9 +519,9 @@ namespace PatientMonitorApplication
                 }
             Location = pos;
 
-            // Test so that the location is in view
-            if (Location.X >= System.Windows.Forms.Screen.PrimaryScreen.Bounds.Right ||
-                Location.Y >= System.Windows.Forms.Screen.PrimaryScreen.Bounds.Bottom)
+            // Test so that the location is in view on its own screen
+            if (Location.X >= System.Windows.Forms.Screen.FromPoint(Location).Bounds.Right ||
+                Location.Y >= System.Windows.Forms.Screen.FromPoint(Location).Bounds.Bottom)
             {
                 Location = new Point(0, 0);
             }
