@@ -306,28 +306,28 @@ namespace PatientMonitorApplication
         {
             switch (m.Msg)
             {
-                case @WM_MYHELP:
+                case WM_MYHELP:
                     ShowHelpPM.GetInstance.ShowHelp();
                     break;
-                case @WM_EFMMODE:
+                case WM_EFMMODE:
                     pmControl.SetEFMModeText();
                     break;
-                case @WM_MYABOUT:
+                case WM_MYABOUT:
                     aboutToolStripMenuItem_Click(null, null);
                     break;
-                case @WM_FULLSCREEN:
+                case WM_FULLSCREEN:
                     fullScreenToolStripMenuItem_Click(null, null);
                     break;
-                case @WM_MOVESCREEN:
+                case WM_MOVESCREEN:
                     moveScreen();
                     break;
-                case @WM_MINIMIZE:
+                case WM_MINIMIZE:
                     WindowState = FormWindowState.Minimized;
                     break;
-                case @WM_SHOWLABSDIALOG:
+                case WM_SHOWLABSDIALOG:
                     pmControl.PMShowLabsDialog();
                     break;
-                case @WM_SHOWDEFIBWINDOW:
+                case WM_SHOWDEFIBWINDOW:
                     // The AED window is closed first so the AED and defibrillator views are never
                     // shown together; WM_SHOWAEDWINDOW does the same in reverse.
                     pmControl.ShowAEDWindow(false, 0);
@@ -344,13 +344,13 @@ namespace PatientMonitorApplication
                     // passed in the order top, left, bottom, right.
                     pmControl.ShowDefibWindow(true, LTy - 16384, LTx - 16384, RBy - 16384, RBx - 16384);
                     break;
-                case @WM_SHOWVOLUMES:
+                case WM_SHOWVOLUMES:
                     pmControl.ShowVolumes();
                     break;
-                case @WM_HIDEDEFIBWINDOW:
+                case WM_HIDEDEFIBWINDOW:
                     pmControl.ShowDefibWindow(false, 0, 0, 0, 0);
                     break;
-                case @WM_SHOWAEDWINDOW:
+                case WM_SHOWAEDWINDOW:
                     {
                         // Only the low word of WParam is read; the slot is offset by 16384 like
                         // the defibrillator coordinates, so a low word of 16386 selects slot 2.
@@ -359,10 +359,10 @@ namespace PatientMonitorApplication
                         pmControl.ShowAEDWindow(true, aedSlot - 16384);
                         break;
                     }
-                case @WM_HIDEAEDWINDOW:
+                case WM_HIDEAEDWINDOW:
                     pmControl.ShowAEDWindow(false, 0);
                     break;
-                case @WM_TaskbarRClick:
+                case WM_TaskbarRClick:
                     // The context menu is only shown from the taskbar while borderless, since the
                     // menu strip is hidden then and the exit entry would otherwise be unreachable;
                     // in a bordered window the message goes to the default handler.
