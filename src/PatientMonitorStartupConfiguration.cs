@@ -82,17 +82,17 @@ namespace PatientMonitorApplication
                 }
             }
 
-            string aString = SapsCommonResources.AssemblyInfo.GetAssemblyInfo(SapsCommonResources.AssemblyInfoEnum.GoodUserString);
+            string applicationTitle = SapsCommonResources.AssemblyInfo.GetAssemblyInfo(SapsCommonResources.AssemblyInfoEnum.GoodUserString);
             switch (Mode)
             {
                 case PatientMonitorMode.EFM:
-                    aString = aString.Replace("Zalrevel ", "Zalrevel EFM ");
+                    applicationTitle = applicationTitle.Replace("Zalrevel ", "Zalrevel EFM ");
                     break;
                 case PatientMonitorMode.AED:
-                    aString = Properties.Resources.ZalrevelAEDMonitor;
+                    applicationTitle = Properties.Resources.ZalrevelAEDMonitor;
                     break;
                 case PatientMonitorMode.ManualDefib:
-                    aString = Properties.Resources.ZalrevelManualDefibrillatorMonitor;
+                    applicationTitle = Properties.Resources.ZalrevelManualDefibrillatorMonitor;
                     break;
             }
 
@@ -107,7 +107,7 @@ namespace PatientMonitorApplication
                 // during startup.
                 Zalrevel.Startup.StartupLib.ChangeAutoConnectArgs(connectValue);
             }
-            Zalrevel.Startup.StartupLib.Initialize(aString, LleapEventHubHandlerService.Instance(null));
+            Zalrevel.Startup.StartupLib.Initialize(applicationTitle, LleapEventHubHandlerService.Instance(null));
 
             // Clearing auto-connect and saving runs after Initialize, so later starts also skip
             // auto-connect.
