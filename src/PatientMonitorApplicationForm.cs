@@ -399,11 +399,11 @@ namespace PatientMonitorApplication
                 saveWindowState();
                 FormBorderStyle = FormBorderStyle.None;
                 // Full screen fills the screen the form is currently on, not the primary screen.
-                System.Windows.Forms.Screen LargestScreen = System.Windows.Forms.Screen.FromControl(this);
-                Left = LargestScreen.Bounds.Left;
-                Top = LargestScreen.Bounds.Top;
-                Width = LargestScreen.Bounds.Width;
-                Height = LargestScreen.Bounds.Height;
+                System.Windows.Forms.Screen currentScreen = System.Windows.Forms.Screen.FromControl(this);
+                Left = currentScreen.Bounds.Left;
+                Top = currentScreen.Bounds.Top;
+                Width = currentScreen.Bounds.Width;
+                Height = currentScreen.Bounds.Height;
                 menuStrip1.Visible = false;
             }
         }
