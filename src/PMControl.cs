@@ -619,7 +619,7 @@ namespace PatientMonitorApplication
 					// Create offscreen windows
 					aedWindow = new AEDView(AEDDefibManager, _lleapEventHubHandlerService);
 					aedWindow.ShowInTaskbar = false;
-					var defibWindowHelper = new WindowInteropHelper(aedWindow) { Owner = pmWindow };
+					var aedWindowHelper = new WindowInteropHelper(aedWindow) { Owner = pmWindow };
 					// This replaces any header made for the manual defib, which is closed first, so
 					// one header window is used by whichever view was shown last.
 					defibHeaderWindow?.Close();
